@@ -1,0 +1,100 @@
+// Stand-in for Unity's built-in components and assets the game uses: Camera, CanvasGroup, Sprite,
+// Animator, AudioSource, AudioClip, ParticleSystem, Collider2D. They hold their values; nothing is
+// drawn or heard. Written for this project from the game's calls; not Unity's code.
+using System;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g == null ? null : g.GetComponent<Camera>(); } }
+		public float orthographicSize = 5;
+		public Color backgroundColor;
+		/// <summary>x and y as given, z = the camera's z + the given z.</summary>
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return new Vector3(p.x, p.y, transform.position.z + p.z); }
+		public Vector3 WorldToScreenPoint(Vector3 p) { return new Vector3(p.x, p.y, p.z - transform.position.z); }
+	}
+
+	public sealed class CanvasGroup : Behaviour
+	{
+		public float alpha = 1;
+		public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
+	}
+
+	public class Sprite : Object
+	{
+		public Sprite(string name) { this.name = name; bounds = new Bounds(Vector3.zero, new Vector3(1, 1, 0)); }
+		public Bounds bounds;
+		public Rect rect { get { return new Rect(0, 0, bounds.size.x * 100, bounds.size.y * 100); } }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(texture == null ? "sprite" : texture.name) { bounds = new Bounds(Vector3.zero, new Vector3(rect.width / 100, rect.height / 100, 0)) }; }
+	}
+
+	public class Texture2D : Object
+	{
+		public int width, height;
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+
+	public sealed class Animator : Behaviour
+	{
+		/// <summary>The state last played and the trigger last set.</summary>
+		public string state = "", trigger = "";
+		public float speed = 1;
+		public RuntimeAnimatorController runtimeAnimatorController;
+		public void Play(string stateName) { state = stateName; }
+		public void Play(string stateName, int layer) { Play(stateName); }
+		public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
+		public void SetTrigger(string name) { trigger = name; }
+		public void ResetTrigger(string name) { if (trigger == name) trigger = ""; }
+		public void Rebind() { state = ""; trigger = ""; }
+	}
+
+	public class RuntimeAnimatorController : Object { }
+
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+
+	public sealed class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public bool mute, loop, playOnAwake;
+		public float volume = 1;
+		public bool isPlaying;
+		/// <summary>The clip played last, by Play or PlayOneShot.</summary>
+		public AudioClip lastPlayed;
+		public void Play() { isPlaying = true; lastPlayed = clip; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void PlayOneShot(AudioClip c) { lastPlayed = c; }
+	}
+
+	public sealed class ParticleSystem : Component
+	{
+		public bool isPlaying;
+		/// <summary>Emission on or off (Unity's old enableEmission).</summary>
+		public bool enableEmission = true;
+		public EmissionModule emission { get { return new EmissionModule(this); } }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public struct EmissionModule
+		{
+			readonly ParticleSystem system;
+			internal EmissionModule(ParticleSystem s) { system = s; }
+			public bool enabled { get { return system.enableEmission; } set { system.enableEmission = value; } }
+		}
+	}
+
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger;
+		public Vector2 offset;
+	}
+
+	public sealed class BoxCollider2D : Collider2D
+	{
+		public Vector2 size = Vector2.one;
+	}
+}
