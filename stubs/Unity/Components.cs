@@ -1,6 +1,7 @@
 // Stand-in for Unity's built-in components and assets the game uses: Camera, CanvasGroup, Sprite,
-// Animator, AudioSource, AudioClip, ParticleSystem, Collider2D. They hold their values; nothing is
-// drawn or heard. Written for this project from the game's calls; not Unity's code.
+// Animator, Animation, AnimationClip, AudioSource, AudioClip, Font, ParticleSystem, Collider2D. They
+// hold their values; nothing is drawn or heard. Written for this project from the game's calls; not
+// Unity's code.
 using System;
 
 namespace UnityEngine
@@ -47,9 +48,34 @@ namespace UnityEngine
 		public void SetTrigger(string name) { trigger = name; }
 		public void ResetTrigger(string name) { if (trigger == name) trigger = ""; }
 		public void Rebind() { state = ""; trigger = ""; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = state }; }
 	}
 
-	public class RuntimeAnimatorController : Object { }
+	public struct AnimatorStateInfo
+	{
+		internal string state;
+		public bool IsName(string name) { return state == name; }
+	}
+
+	public class RuntimeAnimatorController : Object
+	{
+		public AnimationClip[] animationClips = new AnimationClip[0];
+	}
+
+	/// <summary>The legacy Animation component: remembers the clip played.</summary>
+	public sealed class Animation : Behaviour
+	{
+		public AnimationClip clip;
+		public string played = "";
+		public bool Play(string animation) { played = animation; return true; }
+	}
+
+	public class AnimationClip : Object
+	{
+		public float length;
+	}
+
+	public class Font : Object { }
 
 	public class AudioClip : Object
 	{

@@ -15,6 +15,8 @@ namespace UnityEngine
 		public float GetAlpha() { return alpha; }
 		public void SetAlpha(float a) { alpha = a; }
 	}
+
+	public sealed class Canvas : Behaviour { }
 }
 
 namespace UnityEngine.UI
@@ -56,7 +58,11 @@ namespace UnityEngine.UI
 	{
 		public string text = "";
 		public int fontSize = 14;
+		public Font font;
 	}
+
+	public class Shadow : Behaviour { }
+	public class Outline : Shadow { }
 
 	public class Selectable : Behaviour
 	{
@@ -67,6 +73,22 @@ namespace UnityEngine.UI
 	{
 		public class ButtonClickedEvent : Events.UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+	}
+
+	public class Scrollbar : Selectable
+	{
+		public float value;
+	}
+
+	public class ScrollRect : Behaviour
+	{
+		public float horizontalNormalizedPosition, verticalNormalizedPosition;
+		public Vector2 velocity;
+	}
+
+	public class GridLayoutGroup : Behaviour
+	{
+		public Vector2 cellSize = new Vector2(100, 100);
 	}
 }
 

@@ -1,6 +1,6 @@
-// Stand-in for iTween, a Unity tweening plug-in that no registry serves: Hash, ScaleTo, Count and Stop,
-// each tween running linearly on the engine's frame clock. Written for this project from the game's
-// calls; not iTween's code.
+// Stand-in for iTween, a Unity tweening plug-in that no registry serves: Hash, ScaleTo, MoveTo, FadeTo,
+// ValueTo, Count and Stop, each tween running linearly on the engine's frame clock (looptype "loop"
+// starts it again). Written for this project from the game's calls; not iTween's code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,6 +31,29 @@ public class iTween
 	}
 	public static void ScaleTo(GameObject target, Vector3 scale, float time) { ScaleTo(target, Hash("scale", scale, "time", time)); }
 
+	/// <summary>Moves to "position" over "time".</summary>
+	public static void MoveTo(GameObject target, Hashtable args)
+	{
+		Vector3 from = target.transform.position, to = (Vector3)args["position"];
+		Start(target, args, Get(args, "time", 1), () => from = target.transform.position, t => target.transform.position = Vector3.Lerp(from, to, t));
+	}
+
+	/// <summary>Fades the alpha of the object's graphic (its Image or Text colour) to "alpha" over "time".</summary>
+	public static void FadeTo(GameObject target, Hashtable args)
+	{
+		UnityEngine.UI.Graphic g = target.GetComponent<UnityEngine.UI.Graphic>();
+		if (g == null) return;
+		float from = g.color.a, to = Get(args, "alpha", 0);
+		Start(target, args, Get(args, "time", 1), () => from = g.color.a, t => { Color c = g.color; c.a = Mathf.Lerp(from, to, t); g.color = c; });
+	}
+
+	/// <summary>Runs a value from "from" to "to" over "time", sending it to "onupdate" each frame.</summary>
+	public static void ValueTo(GameObject target, Hashtable args)
+	{
+		float from = Get(args, "from", 0), to = Get(args, "to", 1);
+		Start(target, args, Get(args, "time", 1), () => { }, t => Callback(target, args, "onupdate", Mathf.Lerp(from, to, t)));
+	}
+
 	static void Start(GameObject target, Hashtable args, float time, Action begin, Action<float> apply)
 	{
 		Tween tween = new Tween { target = target, start = Time.time + Get(args, "delay", 0), time = time, apply = apply, args = args };
@@ -44,17 +67,20 @@ public class iTween
 			float t = tween.time <= 0 ? 1 : Mathf.Clamp01((Time.time - tween.start) / tween.time);
 			apply(t);
 			if (t < 1) return true;
+			if ((tween.args["looptype"] as string) == "loop") { tween.start = Time.time; return true; }
 			running.Remove(tween);
 			Complete(tween);
 			return false;
 		});
 	}
 
-	static void Complete(Tween tween)
+	static void Complete(Tween tween) { Callback(tween.target, tween.args, "oncomplete", tween.args["oncompleteparams"]); }
+
+	/// <summary>Sends the message named by args[name] to args[name + "target"], else to the tweened object.</summary>
+	static void Callback(GameObject target, Hashtable args, string name, object arg)
 	{
-		if (!(tween.args["oncomplete"] is string method)) return;
-		object owner = tween.args["oncompletetarget"] ?? tween.target;
-		object arg = tween.args["oncompleteparams"];
+		if (!(args[name] is string method)) return;
+		object owner = args[name + "target"] ?? target;
 		if (owner is GameObject g) g.SendMessage(method, arg); else Engine.Call(owner, method, arg);
 	}
 
