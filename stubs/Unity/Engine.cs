@@ -36,7 +36,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in All()) g.destroyed = true;
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); tickers.Clear();
-			Time.time = 0; Time.frameCount = 0; Input.Reset(); PlayerPrefs.DeleteAll(); iTween.Reset();
+			Time.time = 0; Time.frameCount = 0; Input.Reset(); PlayerPrefs.DeleteAll(); iTween.Reset(); VideoAdHandler.Instance.available = false;
 			pendingScene = null; quit = false; activeScene = ""; deferred = null;
 		}
 
