@@ -1,0 +1,12 @@
+public class Fade : NewFadeReaction
+{
+    public void FadeIn()
+    {
+        Show();
+    }
+
+    public void FadeOut()
+    {
+        Hide();
+    }
+}

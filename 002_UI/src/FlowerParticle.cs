@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class FlowerParticle : MonoBehaviour
+{
+    public void PlayFlowerParticle()
+    {
+        foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>())
+            p.Play();
+    }
+}
