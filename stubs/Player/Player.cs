@@ -241,7 +241,7 @@ public class Player
 	{
 		if (text == "null") return null;
 		if (text.StartsWith("#") && int.TryParse(text.Substring(1), out int n) && type.IsArray) return Placeholders(type.GetElementType(), name, n);
-		if (text.StartsWith("@")) return Convert(Get(text.Substring(1)), type, text);
+		if (text.StartsWith("@") && !text.Contains(',')) return Convert(Get(text.Substring(1)), type, text);
 		if (type == typeof(Vector3) || type == typeof(Vector2))
 		{
 			float[] xyz = text.Split(',').Select(Number).Concat(new float[3]).ToArray();
