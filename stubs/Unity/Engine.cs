@@ -25,6 +25,8 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<Func<bool>> tickers = new List<Func<bool>>();
 		static List<Behaviour> deferred;
+		/// <summary>Destroyed children: as in Unity, they leave their parent at the end of the frame.</summary>
+		static readonly List<Transform> detached = new List<Transform>();
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
 
@@ -35,7 +37,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in All()) g.destroyed = true;
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); tickers.Clear();
+			objects.Clear(); coroutines.Clear(); invokes.Clear(); tickers.Clear(); detached.Clear();
 			Time.time = 0; Time.frameCount = 0; Input.Reset(); PlayerPrefs.DeleteAll(); iTween.Reset(); VideoAdHandler.Instance.available = false;
 			pendingScene = null; quit = false; activeScene = ""; deferred = null;
 		}
@@ -100,7 +102,7 @@ namespace UnityEngine
 		public static void Walk(Transform t, Action<Transform> action)
 		{
 			action(t);
-			foreach (Transform c in t.children.ToList()) Walk(c, action);
+			foreach (Transform c in t.children.ToList()) if (!c.destroyed) Walk(c, action);
 		}
 
 		internal static void ActivityChanged(GameObject go, bool before)
@@ -198,7 +200,7 @@ namespace UnityEngine
 			GameObject go = GameObjectOf(obj);
 			if (go.activeInHierarchy) Walk(go.transform, t => { foreach (Behaviour b in t.gameObject.components.OfType<Behaviour>().ToList()) if (b.awoken && b.enabled) Call(b, "OnDisable"); });
 			Walk(go.transform, t => { foreach (Behaviour b in t.gameObject.components.OfType<Behaviour>().ToList()) if (b.awoken) Call(b, "OnDestroy"); });
-			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+			if (go.transform.parent != null) detached.Add(go.transform);
 			Walk(go.transform, t => { t.gameObject.destroyed = true; foreach (Component k in t.gameObject.components) k.destroyed = true; });
 			objects.RemoveAll(g => g.destroyed);
 		}
@@ -285,6 +287,8 @@ namespace UnityEngine
 		/// <summary>A scene load asked for by the game happens at the end of the frame, as in Unity.</summary>
 		public static void LoadPending()
 		{
+			foreach (Transform t in detached) if (t.parent != null) t.parent.children.Remove(t);
+			detached.Clear();
 			while (pendingScene != null && !quit)
 			{
 				string name = pendingScene;
