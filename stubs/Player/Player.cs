@@ -256,6 +256,7 @@ public class Player
 			return list;
 		}
 		if (type == typeof(Sprite)) return new Sprite(text);
+		if (type == typeof(AnimationClip) || type == typeof(RuntimeAnimatorController)) { Object asset = (Object)Activator.CreateInstance(type); asset.name = text; return asset; }
 		return Convert(text, type, text);
 	}
 
