@@ -112,10 +112,12 @@ public static class GameObjectExtensions
         obj.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 100));
     }
 
+    // the arrow shows at the object, which takes the pointer again
     public static void SetPositionAndVisible(this GameObject obj, GameObject other, bool visible)
     {
         obj.SetPosition(other);
         obj.VisibleObj(visible);
+        other.EnableDrag(visible);
     }
     #endregion [Position]
 

@@ -1,0 +1,101 @@
+using UnityEngine;
+using Xunit;
+
+public class Part002LevelTests : Scene
+{
+	// a drag as the scene's event trigger sends it: begin on the object, follow the pointer to x y, end
+	void Drop(string m, string obj, float x, float y, string begin = "BeginDrag", string drag = "OnDrag", string end = "EndDrag")
+	{
+		Run($"call {m}.{begin} @{obj}\nmouse {x} {y}\ncall {m}.{drag}\ncall {m}.{end}");
+	}
+
+	bool Active(string path) { return Get<bool>(path + ".activeSelf"); }
+
+	[Fact]
+	public void U11_DragControl_two_drops_four_stove_presses_then_done_final_group_and_dressup()
+	{
+		Run(@"scene DragControl
+set DragControl.Steps #2
+set DragControl.mixerItems #12
+set DragControl.enobjects #2
+set DragControl.enobjects2 #2
+set DragControl.btnsprs #2
+new Stove Button Image CanvasGroup
+set DragControl.btn @Stove
+on Stove.onClick DragControl.StoveControl
+on DragControl.Steps[0] DragControl.EnableDragObj1
+on DragControl.Steps[1] DragControl.EnableStove
+set DragControl.targetObj.transform.position 10,0,0
+set DragControl.targetObj1.transform.position 0,10,0
+new 0 Image in DragControl.dragObj
+new 1 Image in DragControl.dragObj
+new 2 Image in DragControl.dragObj1
+new 3 Image in DragControl.dragObj1
+set 0.sprite oil
+set 1.sprite onion
+set 2.sprite chili
+set 3.sprite salt
+call DragControl.nextBtn.SetActive false
+call DragControl.EnableDragObj");
+		string m = "DragControl", b = "BeginDragRunObj", d = "DragRunObj";
+		Drop(m, "0", 3, 3, b, d, "EndDragPlate");
+		Assert.True(Active("0"));
+		Drop(m, "0", 9, 1, b, d, "EndDragPlate");
+		Drop(m, "1", 10, 0, b, d, "EndDragPlate");
+		Assert.False(Active("1"));
+		Assert.True(Active("DragControl.enobjects[1]") && Active("DragControl.arrow"));
+		Run("click Stove\nwait 2.5");
+		Assert.True(Active("DragControl.fryP") && Active("DragControl.loader"));
+		Assert.Equal(0.5f, Get<Vector3>("DragControl.bar.transform.localScale").x, 2);
+		Assert.Equal(0.5f, Get<Color>("DragControl.mixerItems[1].color").a, 2);
+		Run("wait 2.6\nclick Stove");
+		Assert.False(Active("DragControl.fryP"));
+		Drop(m, "2", 0, 9, b, d, "EndDragPlate1");
+		Drop(m, "3", 1, 10, b, d, "EndDragPlate1");
+		Assert.False(Active("3"));
+		Run("click Stove\nwait 5.1");
+		Assert.False(Active("DragControl.nextBtn"));
+		Run("click Stove\ncall DragControl.ShowDoneBtn\ncall DragControl.ShowFinalGroup\nwait 2.1");
+		Assert.True(Active("DragControl.nextBtn") && Active("DragControl.doneBtn") && Active("DragControl.groups[1]"));
+		Assert.False(Active("DragControl.groups[0]"));
+		Assert.True(Active("DragControl.moreBtn"));
+		Assert.Contains("scene: _Dressup 2 loaded", Run("call DragControl.DishDressup"));
+	}
+
+	[Fact]
+	public void U12_FryManager_bar_is_full_and_NextStep_runs_only_when_every_piece_is_fried()
+	{
+		Run(@"scene FryManager
+set FryManager.fryDummyObjs #2
+set FryManager.arrows #2
+set FryManager.btnsprs #2
+new Stove Button Image CanvasGroup
+set FryManager.btn @Stove
+on Stove.onClick FryManager.StoveControl
+new Meat0 Button Image CanvasGroup
+new Meat1 Button Image CanvasGroup
+set FryManager.fryObjs @Meat0,@Meat1
+set Meat0.color.a 0
+set Meat1.color.a 0
+on Meat0.onClick FryManager.MeatClick 0
+on Meat1.onClick FryManager.MeatClick 1
+on FryManager.NextStep FryManager.ShowDoneBtn
+call FryManager.doneBtn.SetActive false
+call FryManager.dragTool1.SetActive false
+call FryManager.EnableStove
+click Stove
+wait 3.1
+click Stove
+call FryManager.EnableMeatClick");
+		Assert.True(Active("FryManager.dragTool1"));
+		Run("click Meat0");
+		Assert.False(Active("FryManager.arrows[0]"));
+		Assert.Equal(0.95f, Get<Vector3>("FryManager.fryDummyObjs[0].transform.localScale").x, 3);
+		for (int i = 0; i < 19; i++) Run("click Meat0\nclick Meat1");
+		Assert.Equal(0.975f, Get<Vector3>("FryManager.bar.transform.localScale").x, 3);
+		Assert.False(Active("FryManager.doneBtn"));
+		Run("click Meat1");
+		Assert.True(Active("FryManager.doneBtn"));
+		Assert.False(Active("FryManager.loadbar") || Get<bool>("Meat1.blocksRaycasts"));
+	}
+}
