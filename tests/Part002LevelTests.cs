@@ -98,4 +98,71 @@ call FryManager.EnableMeatClick");
 		Assert.True(Active("FryManager.doneBtn"));
 		Assert.False(Active("FryManager.loadbar") || Get<bool>("Meat1.blocksRaycasts"));
 	}
+
+	void Mixing(int n, string sets)
+	{
+		Run($@"scene MixingManager
+set MixingManager.TableItems #{n}
+set MixingManager.BowlItems #{n}
+set MixingManager.BowlItemsAnim #{n}
+set MixingManager.DragItems #{n}
+set MixingManager.AnimTime 1,1,1,1,1,1
+set MixingManager.groups #2
+set MixingManager.Bowl.transform.position 10,0,0
+on MixingManager.OnComplete MixingManager.ShowDoneBtn
+call MixingManager.doneBtn.SetActive false
+call MixingManager.MixPart.SetActive false
+{sets}
+wait 1.1");
+	}
+
+	void Mix(int n) { Drop("MixingManager", n.ToString(), 10, 0, "BeginDragItems", "onDragItems", "DropItems"); Run("wait 1.1"); }
+
+	[Fact]
+	public void U13_MixingManager_sets_custom_event_mixing_tool_complete_and_final_group()
+	{
+		Mixing(6, @"set MixingManager.ItemSeperator 3,3
+set MixingManager.isCustomMode true
+set MixingManager.CustomEvent #1
+on MixingManager.CustomEvent[0] MixingManager.hideObjAndShowPanel
+new Go Button
+on Go.onClick MixingManager.TableItems[3].SetActive true
+on Go.onClick MixingManager.TableItems[4].SetActive true
+on Go.onClick MixingManager.TableItems[5].SetActive true
+on Go.onClick MixingManager.ProceedOncustomEvent
+call MixingManager.Panel.SetActive false");
+		Assert.True(Active("MixingManager.HandArrow"));
+		for (int i = 0; i < 3; i++) Mix(i);
+		Assert.Equal(1f, Get<Color>("MixingManager.BowlItems[2].color").a);
+		Assert.True(Active("MixingManager.Panel"));
+		Assert.False(Active("3"));
+		Run("click Go\nwait 1");
+		Assert.Equal(1f, Get<Vector3>("3.transform.localScale").x, 3);
+		Assert.Equal(0f, Get<Vector3>("0.transform.localScale").x, 3);
+		Mix(3);
+		Mix(4);
+		Assert.False(Active("MixingManager.MixPart") || Active("MixingManager.doneBtn"));
+		Mix(5);
+		Assert.True(Active("MixingManager.MixPart") && Active("MixingManager.doneBtn"));
+		Run("call MixingManager.ShowFinalGroup\nwait 2.1");
+		Assert.True(Active("MixingManager.groups[1]") && Active("MixingManager.nextBtn"));
+		Assert.False(Active("MixingManager.groups[0]") || Active("MixingManager.doneBtn"));
+	}
+
+	[Fact]
+	public void U13_MixingManager_refuses_out_of_turn_and_far_drops_then_moves_to_its_next_set()
+	{
+		Mixing(2, "set MixingManager.ItemSeperator 1,1");
+		Mix(1);
+		Drop("MixingManager", "0", 5, 0, "BeginDragItems", "onDragItems", "DropItems");
+		Assert.False(Active("MixingManager.BowlItems[1]") || Active("MixingManager.BowlItems[0]"));
+		Assert.Equal(0, Get<int>("MixingManager.askID"));
+		Mix(0);
+		Assert.True(Active("MixingManager.BowlItems[0]"));
+		Assert.Equal(1, Get<int>("MixingManager.askID"));
+		Assert.Equal(2, Get<int>("MixingManager.endIndx"));
+		Assert.False(Active("MixingManager.doneBtn"));
+		Mix(1);
+		Assert.True(Active("MixingManager.doneBtn"));
+	}
 }

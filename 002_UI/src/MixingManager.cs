@@ -361,11 +361,11 @@ public class MixingManager : MonoBehaviour
     public void ShowFinalGroup()
     {
         print("t7ygytguyhbuyfg5rd");
+        groups.Active(false);
         groups[1].SetActive(true);
         groups[1].SetScale(0.5f);
         groups[1].scaleTo(1, 1, 1f, 2, this.gameObject, "LevelEnd");
         doneBtn.SetActive(false);
-        groups.Active(false);
 
     }
     public void ShowDoneBtn()
