@@ -165,4 +165,90 @@ call MixingManager.Panel.SetActive false");
 		Mix(1);
 		Assert.True(Active("MixingManager.doneBtn"));
 	}
+
+	void Dressup()
+	{
+		Run(@"scene DressupManager
+set DressupManager.modelParts #2
+set DressupManager.modelPartsDummy #2
+set DressupManager.modelPartImgs @DressupManager.modelParts[0],@DressupManager.modelParts[1]
+set DressupManager.particles #2
+set DressupManager.popups #2
+set DressupManager.panel3PropsCount 2
+set DressupManager.p3Groups 2,2
+set DressupManager.propsGaps 10,10
+set DressupManager.IndividualPropSize 100,100
+set DressupManager.modelPropsSpr #4
+set DressupManager.panel3PropsSpr null,null,null,null
+set DressupManager.rewdCoin null
+set DressupManager.hitValue 3
+set DressupManager.levelMode Kitchen
+set DressupManager.rewardIds 1
+set DressupManager.defaultStart true
+new P2 Animator
+new P3 Animator
+set DressupManager.panel2 @P2
+set DressupManager.panel3 @P3
+set DressupManager.modelParts[0].transform.position 10,0,0
+set DressupManager.modelParts[1].transform.position 0,10,0
+new Lock Image ObjManager in DressupManager.rewardBtnsParent
+set Lock.btn @Lock");
+		for (int i = 0; i < 4; i++) Run($"new Slot{i} Image ObjManager in DressupManager.Panel3PropsParent\nset Slot{i}.btn @Slot{i}");
+	}
+
+	void Dress(int slot, float x, float y) { Drop("DressupManager", $"DressupManager.panel3PropsImg[{slot}]", x, y); }
+
+	[Fact]
+	public void U14_DressupManager_level_done_only_when_every_part_is_dressed()
+	{
+		Dressup();
+		Run("call DressupManager.nextBtn.SetActive false\ncall DressupManager.ShowPanel3Props 0");
+		Assert.Equal("In", Get<string>("P2.trigger"));
+		Assert.Equal("In", Get<string>("P3.trigger"));
+		Assert.Equal("modelPropsSpr1", Get<Sprite>("1.sprite").name);
+		Dress(1, 5, 0);
+		Assert.Null(Get<Sprite>("DressupManager.modelParts[0].sprite"));
+		Dress(1, 9, 0);
+		Assert.Equal("modelPropsSpr1", Get<Sprite>("DressupManager.modelParts[0].sprite").name);
+		Assert.Equal(new Vector3(0, -55, 0), Get<Vector3>("1.transform.position"));
+		Run("wait 0.6");
+		Assert.False(Active("DressupManager.modelPartsDummy[0]") || Active("DressupManager.nextBtn"));
+		Run("call DressupManager.ShowPanel3Props 1");
+		Dress(0, 0, 9);
+		Assert.Equal("modelPropsSpr2", Get<Sprite>("DressupManager.modelParts[1].sprite").name);
+		Assert.True(Active("DressupManager.nextBtn"));
+	}
+
+	[Fact]
+	public void U14_DressupManager_sprites_set_by_one_level_are_shown_by_the_next()
+	{
+		Dressup();
+		Run("set DressupManager.isSpriteSetMode true\ncall DressupManager.ShowPanel3Props 0");
+		Dress(1, 10, 0);
+		Sprite kept = Get<Sprite>("DressupManager.modelPropsSpr[1]");
+		Assert.Same(kept, CommonManager.dress[0]);
+		Dressup();
+		Run("set DressupManager.isSpriteGetMode true\nwait 0.02");
+		Assert.Same(kept, Get<Sprite>("DressupManager.modelParts[0].sprite"));
+		Assert.Null(Get<Sprite>("DressupManager.modelParts[1].sprite"));
+	}
+
+	[Fact]
+	public void U14_DressupManager_locked_prop_needs_a_video_but_test_mode_unlocks_and_saves_it()
+	{
+		Dressup();
+		Run("set DressupManager.isRewardAvailable true\ncall DressupManager.popups[1].SetActive false\ncall DressupManager.ShowPanel3Props 0");
+		Assert.True(Active("Reward1"));
+		Assert.False(Get<bool>("1.blocksRaycasts"));
+		Run("call DressupManager.UnlockReward @Reward1");
+		Assert.True(Active("Reward1") && Active("DressupManager.popups[1]"));
+		Run("set DressupManager.isRewardTestMode true\ncall DressupManager.UnlockReward @Reward1");
+		Assert.False(Active("Reward-1"));
+		Assert.True(Get<bool>("1.blocksRaycasts"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Kitchen0"));
+		Dressup();
+		Run("set DressupManager.isRewardAvailable true\ncall DressupManager.ShowPanel3Props 0");
+		Assert.False(Active("Lock"));
+		Assert.True(Get<bool>("1.blocksRaycasts"));
+	}
 }
