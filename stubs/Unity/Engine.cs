@@ -169,6 +169,7 @@ namespace UnityEngine
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{
 			if (value is Object o && map.TryGetValue(o, out Object m)) return m;
+			if (value is Events.UnityEventBase ev) return ev.Copy(v => Remap(v, map));
 			if (value is Array a && a.GetType().GetElementType() is Type et && typeof(Object).IsAssignableFrom(et))
 			{
 				Array n = Array.CreateInstance(et, a.Length);

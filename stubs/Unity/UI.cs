@@ -110,6 +110,13 @@ namespace UnityEngine.Events
 		public int GetPersistentEventCount() { return persistent.Count; }
 		public Object GetPersistentTarget(int index) { return persistent[index].target; }
 		public string GetPersistentMethodName(int index) { return persistent[index].method; }
+		/// <summary>Instantiate's copy: the persistent listeners, their targets and arguments remapped; runtime listeners are not serialized.</summary>
+		internal UnityEventBase Copy(Func<object, object> remap)
+		{
+			UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(GetType(), true);
+			foreach (Persistent p in persistent) copy.persistent.Add(new Persistent { target = (Object)remap(p.target), method = p.method, arg = remap(p.arg), hasArg = p.hasArg });
+			return copy;
+		}
 
 		protected void InvokePersistent(object dynamicArg, bool hasDynamic)
 		{
