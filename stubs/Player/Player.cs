@@ -223,11 +223,18 @@ public class Player
 		{
 			Type t = h == null ? (Type)v : h.GetType();
 			BindingFlags flags = h == null ? StaticMembers : Members;
-			MemberInfo m = (MemberInfo)t.GetField(name, flags) ?? t.GetProperties(flags).FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
+			MemberInfo m = (MemberInfo)Field(t, name, flags) ?? t.GetProperties(flags).FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
 			if (m is FieldInfo f) return new Ref { parent = r, holder = h, member = m, Type = f.FieldType, Value = f.GetValue(h) };
 			if (m is PropertyInfo p) return new Ref { parent = r, holder = h, member = m, Type = p.PropertyType, Value = p.GetValue(h) };
 		}
 		throw new ArgumentException("no member " + name + " on " + Format(v));
+	}
+
+	/// <summary>A field of the type, else of a base type (private ones too: the Inspector shows a base's serialized fields).</summary>
+	static FieldInfo Field(Type t, string name, BindingFlags flags)
+	{
+		FieldInfo f = t.GetField(name, flags);
+		return f != null || t.BaseType == null ? f : Field(t.BaseType, name, flags);
 	}
 
 	GameObject ObjectAt(string path)
@@ -241,7 +248,7 @@ public class Player
 	{
 		if (text == "null") return null;
 		if (text.StartsWith("#") && int.TryParse(text.Substring(1), out int n) && type.IsArray) return Placeholders(type.GetElementType(), name, n);
-		if (text.StartsWith("@") && !text.Contains(',')) return Convert(Get(text.Substring(1)), type, text);
+		if (text.StartsWith("@") && !text.Contains(',') && (!type.IsArray || Get(text.Substring(1)) is Array)) return Convert(Get(text.Substring(1)), type, text);
 		if (type == typeof(Vector3) || type == typeof(Vector2))
 		{
 			float[] xyz = text.Split(',').Select(Number).Concat(new float[3]).ToArray();
