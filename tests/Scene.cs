@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,10 +11,16 @@ public abstract class Scene
 {
 	protected readonly Player p = new Player();
 
-	protected Scene()
+	protected unsafe Scene()
 	{
-		foreach (Type t in typeof(cook).Assembly.GetTypes().Where(t => t.TypeInitializer != null && !t.IsGenericTypeDefinition))
-			t.TypeInitializer.Invoke(null, null);
+		foreach (Type t in typeof(cook).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+		{
+			// fields with no initializer back to their default; MethodBase.Invoke no longer re-runs a type initializer, so call its code
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral && !f.IsInitOnly))
+				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (t.TypeInitializer != null)
+				((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())();
+		}
 	}
 
 	protected T Get<T>(string path) { return p.Get<T>(path); }
