@@ -230,11 +230,12 @@ public class Player
 		throw new ArgumentException("no member " + name + " on " + Format(v));
 	}
 
-	/// <summary>A field of the type, else of a base type (private ones too: the Inspector shows a base's serialized fields).</summary>
-	static FieldInfo Field(Type t, string name, BindingFlags flags)
+	/// <summary>A field of the type, else a serialized one of a base type (the Inspector shows a base's private [SerializeField]).</summary>
+	static FieldInfo Field(Type t, string name, BindingFlags flags, bool inherited = false)
 	{
 		FieldInfo f = t.GetField(name, flags);
-		return f != null || t.BaseType == null ? f : Field(t.BaseType, name, flags);
+		if (f != null && (!inherited || f.IsPublic || f.IsDefined(typeof(SerializeField)))) return f;
+		return t.BaseType == null ? null : Field(t.BaseType, name, flags, true);
 	}
 
 	GameObject ObjectAt(string path)
