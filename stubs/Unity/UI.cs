@@ -19,7 +19,8 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-	public class Graphic : Behaviour
+	/// <summary>A MonoBehaviour, as Unity's UIBehaviour is: GetComponent&lt;MonoBehaviour&gt; finds it and it runs coroutines.</summary>
+	public class Graphic : MonoBehaviour
 	{
 		public Color color = Color.white;
 		public bool raycastTarget = true;
