@@ -17,7 +17,9 @@ namespace UnityEngine
 
 	public sealed class CanvasGroup : Behaviour
 	{
-		public float alpha = 1;
+		[SerializeField] float m_Alpha = 1;
+		/// <summary>Kept within 0..1, as Unity does.</summary>
+		public float alpha { get { return m_Alpha; } set { m_Alpha = Mathf.Clamp01(value); } }
 		public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
 	}
 
