@@ -158,11 +158,9 @@ public class Part001BurgerTests : Scene
 	[Fact]
 	public void checkHit_finds_overlap_and_misses_apart()
 	{
-		Run("scene C1\nset C1.Hit[0].localPosition 100,0,0\nset C1.eGlass.localPosition 120,20,0");
-		Assert.Equal(1, cook.checkHit(Get<Transform>("C1.Hit[0]"), Get<Transform>("C1.eGlass")));
-		Run("set C1.eGlass.localPosition 260,20,0");
-		Assert.Equal(0, cook.checkHit(Get<Transform>("C1.Hit[0]"), Get<Transform>("C1.eGlass")));
-		Run("set C1.eGlass.localPosition 120,-120,0");
-		Assert.Equal(0, cook.checkHit(Get<Transform>("C1.Hit[0]"), Get<Transform>("C1.eGlass")));
+		string hit = "call cook.checkHit @C1.Hit[0] @C1.eGlass";
+		Assert.Contains("returned: 1", Run("scene C1\nset C1.Hit[0].localPosition 100,0,0\nset C1.eGlass.localPosition 120,20,0\n" + hit));
+		foreach (string apart in new[] { "260,20,0", "-60,20,0", "120,120,0", "120,-120,0" })
+			Assert.Contains("returned: 0", Run("set C1.eGlass.localPosition " + apart + "\n" + hit));
 	}
 }

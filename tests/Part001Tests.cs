@@ -120,7 +120,7 @@ public class Part001Tests : Scene
 	{
 		Run("scene Mainmenu\nnew Music bgMusic AudioSource\nset Music.tag BG\ncall Music.Play\nscene B1\nnew Music2 bgMusic\nset Music2.tag BG\nwait 0.02");
 		Assert.True(Get<bool>("Music.isPlaying"));
-		Assert.Contains("no object or class named Music2", Run("show Music2"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("BG"));
 	}
 
 	[Fact]
