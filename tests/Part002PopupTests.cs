@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.UI;
 using WelbeVel.UI.Api;
@@ -11,17 +10,6 @@ using Object = UnityEngine.Object;
 public class Part002PopupTests : Scene
 {
 	string got = "";
-
-	/// <summary>Scene's TypeInitializer.Invoke does nothing on .NET 10 once a type is initialized: run
-	/// PopupHandler's static constructor itself, for a runner, queue and pools in this test's Player.</summary>
-	public Part002PopupTests()
-	{
-		DynamicMethod init = new DynamicMethod("PopupHandlerInit", null, null, typeof(PopupHandler), true);
-		ILGenerator il = init.GetILGenerator();
-		il.Emit(OpCodes.Call, typeof(PopupHandler).TypeInitializer);
-		il.Emit(OpCodes.Ret);
-		init.Invoke(null, null);
-	}
 
 	void Show(string name, params object[] items)
 	{
