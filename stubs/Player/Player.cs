@@ -70,7 +70,7 @@ public class Player
 		{
 			case "scene": Engine.pendingScene = w[1]; Engine.LoadPending(); return;
 			case "new": New(w); return;
-			case "set": Resolve(w[1]).Set(ToValue(rest, Resolve(w[1]).Type, LastName(w[1]))); return;
+			case "set": Guard(Resolve(w[1]).member, null); Resolve(w[1]).Set(ToValue(rest, Resolve(w[1]).Type, LastName(w[1]))); return;
 			case "on": On(w); return;
 			case "show": Show(Get(w[1])); return;
 			case "prefs": foreach (KeyValuePair<string, object> p in PlayerPrefs.All.OrderBy(p => p.Key)) Engine.Log(p.Key + " = " + Format(p.Value)); return;
@@ -301,6 +301,7 @@ public class Player
 		string[] args = w.Skip(2).ToArray();
 		object holder = MethodHolder(target, w[1].Substring(dot + 1), args.Length, out MethodInfo m);
 		object[] values = m.GetParameters().Select((p, i) => ToValue(args[i], p.ParameterType, p.Name)).ToArray();
+		Guard(m, values);
 		object result = Engine.Invoke(m, holder, values);
 		if (m.ReturnType != typeof(void)) Engine.Log("returned: " + Format(result));
 	}
@@ -315,6 +316,15 @@ public class Player
 		if (holder == null) holder = MethodHolder(target, method, 1, out m);
 		object arg = w.Length > 3 ? ToValue(w[3], m.GetParameters()[0].ParameterType, method) : null;
 		e.AddPersistentListener((Object)holder, method, arg, w.Length > 3);
+	}
+
+	/// <summary>The ad gate and the purchase stay in force: no command makes a video available or sets GAME_UNLOCK.</summary>
+	static void Guard(MemberInfo m, object[] args)
+	{
+		if (m != null && m.DeclaringType == typeof(VideoAdHandler) && (args == null || m.Name == "LoadTestVideo"))
+			throw new InvalidOperationException("only a test's own call makes a rewarded video available");
+		if (m != null && m.DeclaringType == typeof(PlayerPrefs) && m.Name.StartsWith("Set") && "GAME_UNLOCK".Equals(args[0]))
+			throw new InvalidOperationException("GAME_UNLOCK is the bought game: only a test sets it");
 	}
 
 	// ---------- pointer input ----------
