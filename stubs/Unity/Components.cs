@@ -9,11 +9,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g == null ? null : g.GetComponent<Camera>(); } }
-		public float orthographicSize = 5;
-		public Color backgroundColor;
 		/// <summary>x and y as given, z = the camera's z + the given z.</summary>
 		public Vector3 ScreenToWorldPoint(Vector3 p) { return new Vector3(p.x, p.y, transform.position.z + p.z); }
-		public Vector3 WorldToScreenPoint(Vector3 p) { return new Vector3(p.x, p.y, p.z - transform.position.z); }
 	}
 
 	public sealed class CanvasGroup : Behaviour
@@ -29,14 +26,8 @@ namespace UnityEngine
 		public Sprite(string name) { this.name = name; bounds = new Bounds(Vector3.zero, new Vector3(1, 1, 0)); }
 		public Bounds bounds;
 		public Rect rect { get { return new Rect(0, 0, bounds.size.x * 100, bounds.size.y * 100); } }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(texture == null ? "sprite" : texture.name) { bounds = new Bounds(Vector3.zero, new Vector3(rect.width / 100, rect.height / 100, 0)) }; }
 	}
 
-	public class Texture2D : Object
-	{
-		public int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
 
 	public sealed class Animator : Behaviour
 	{
@@ -48,8 +39,6 @@ namespace UnityEngine
 		public void Play(string stateName, int layer) { Play(stateName); }
 		public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
 		public void SetTrigger(string name) { trigger = name; }
-		public void ResetTrigger(string name) { if (trigger == name) trigger = ""; }
-		public void Rebind() { state = ""; trigger = ""; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = state }; }
 	}
 
@@ -88,14 +77,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool mute, loop, playOnAwake;
-		public float volume = 1;
 		public bool isPlaying;
-		/// <summary>The clip played last, by Play or PlayOneShot.</summary>
-		public AudioClip lastPlayed;
-		public void Play() { isPlaying = true; lastPlayed = clip; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { lastPlayed = c; }
 	}
 
 	public sealed class ParticleSystem : Component
@@ -115,14 +100,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider2D : Behaviour
-	{
-		public bool isTrigger;
-		public Vector2 offset;
-	}
-
-	public sealed class BoxCollider2D : Collider2D
-	{
-		public Vector2 size = Vector2.one;
-	}
+	public class Collider2D : Behaviour { }
+	public sealed class BoxCollider2D : Collider2D { }
 }

@@ -36,7 +36,6 @@ namespace UnityEngine
 		}
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 		public static void Destroy(Object obj, float delay) { Engine.DestroyLater(obj, delay); }
-		public static void DestroyImmediate(Object obj) { Engine.Destroy(obj); }
 		public static void DontDestroyOnLoad(Object obj) { GameObject go = Engine.GameObjectOf(obj); if (go != null) go.transform.root.gameObject.keep = true; }
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object
@@ -75,7 +74,6 @@ namespace UnityEngine
 			_active = value;
 			Engine.ActivityChanged(this, before);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type type) { return Engine.AddComponent(this, type); }
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -89,11 +87,6 @@ namespace UnityEngine
 			List<T> found = new List<T>();
 			Engine.Walk(transform, t => { if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents<T>()); });
 			return found.ToArray();
-		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
 		}
 		public void SendMessage(string method, object value = null) { foreach (Component c in components.ToArray()) Engine.Call(c, method, value); }
 		public void SendMessage(string method, object value, SendMessageOptions options) { SendMessage(method, value); }
@@ -111,7 +104,6 @@ namespace UnityEngine
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Active().Where(g => g.tag == tag).ToArray(); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -122,14 +114,12 @@ namespace UnityEngine
 		public virtual Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
 		public void SendMessage(string method, object value = null) { gameObject.SendMessage(method, value); }
 	}
 
@@ -157,12 +147,7 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopCoroutine(IEnumerator routine) { Engine.coroutines.Where(c => c.routines.Contains(routine)).ToList().ForEach(c => c.done = true); }
 		public void StopCoroutine(string method) { Engine.coroutines.Where(c => c.owner == this && c.method == method).ToList().ForEach(c => c.done = true); }
-		public void StopAllCoroutines() { Engine.coroutines.Where(c => c.owner == this).ToList().ForEach(c => c.done = true); }
 		public void Invoke(string method, float delay) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, at = Time.time + delay, repeat = -1 }); }
-		public void InvokeRepeating(string method, float delay, float rate) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, at = Time.time + delay, repeat = rate }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-		public void CancelInvoke(string method) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == method); }
-		public bool IsInvoking(string method) { return Engine.invokes.Any(i => i.owner == this && i.method == method); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -184,11 +169,8 @@ namespace UnityEngine
 			foreach (string part in path.Split('/')) { t = t.children.FirstOrDefault(c => c.name == part); if (t == null) return null; }
 			return t;
 		}
-		public int GetSiblingIndex() { return _parent == null ? 0 : _parent.children.IndexOf(this); }
 		public void SetSiblingIndex(int index) { if (_parent == null) return; _parent.children.Remove(this); _parent.children.Insert(Math.Max(0, Math.Min(index, _parent.children.Count)), this); }
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public bool IsChildOf(Transform other) { for (Transform t = this; t != null; t = t._parent) if (t == other) return true; return false; }
 
 		public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
 		public void SetParent(Transform newParent) { SetParent(newParent, true); }
@@ -222,19 +204,15 @@ namespace UnityEngine
 			get { return _parent == null ? _euler : new Vector3(Mathf.Repeat(_parent.eulerAngles.x + _euler.x, 360), Mathf.Repeat(_parent.eulerAngles.y + _euler.y, 360), Mathf.Repeat(_parent.eulerAngles.z + _euler.z, 360)); }
 			set { localEulerAngles = _parent == null ? value : value - _parent.eulerAngles; }
 		}
-		public Quaternion localRotation { get { return Quaternion.Euler(localEulerAngles); } set { localEulerAngles = value.eulerAngles; } }
 		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
 		public void Rotate(float x, float y, float z) { localEulerAngles = _euler + new Vector3(x, y, z); }
 		public void Rotate(Vector3 euler) { Rotate(euler.x, euler.y, euler.z); }
-		public void Translate(Vector3 move) { position = position + move; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 	}
 
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f);
 		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 		public Vector2 anchoredPosition
 		{

@@ -10,9 +10,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get; internal set; }
-		public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
-		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-		public static float timeScale = 1;
+		public static float deltaTime { get { return Engine.FrameTime; } }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -29,11 +27,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
-		public static int touchCount { get { return 0; } }
 		/// <summary>The host presses a key: down for the coming frame.</summary>
 		public static void Press(KeyCode key) { held.Add(key); down.Add(key); }
 		/// <summary>The host releases a key: up for the coming frame.</summary>
@@ -45,11 +38,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log("log: " + message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, LinuxPlayer }
 
 	public static class Application
 	{
@@ -57,9 +47,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.pendingScene = name; }
 		public static void Quit() { Engine.Log("quit"); Engine.quit = true; }
 		public static bool isPlaying { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static int targetFrameRate;
-		public static void OpenURL(string url) { Engine.Log("url: " + url); }
 	}
 
 	public static class PlayerPrefs
@@ -67,13 +54,9 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 		public static IEnumerable<KeyValuePair<string, object>> All { get { return prefs; } }
 		public static int GetInt(string key, int fallback = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : fallback; }
-		public static float GetFloat(string key, float fallback = 0) { return prefs.TryGetValue(key, out object v) && v is float f ? f : fallback; }
 		public static string GetString(string key, string fallback = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : fallback; }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
 		public static void Save() { }
 	}
@@ -81,7 +64,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random source = new System.Random();
-		public static void InitState(int seed) { source = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
 		public static float value { get { return (float)source.NextDouble(); } }
@@ -131,7 +113,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get { return -1; } }
 	}
 
 	public static class SceneManager

@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public float alpha = 1;
 		internal int fades;
-		public float GetAlpha() { return alpha; }
 		public void SetAlpha(float a) { alpha = a; }
 	}
 
@@ -25,7 +24,6 @@ namespace UnityEngine.UI
 	public class Graphic : MonoBehaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
 		CanvasRenderer _renderer;
 		public CanvasRenderer canvasRenderer { get { return _renderer ?? (_renderer = GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>()); } }
 		/// <summary>Fades the renderer's alpha to the value over the duration, frame by frame.</summary>
@@ -51,14 +49,12 @@ namespace UnityEngine.UI
 		public Sprite sprite;
 		public Type type;
 		public float fillAmount = 1;
-		public bool preserveAspect;
 		public void SetNativeSize() { if (sprite != null) ((RectTransform)transform).sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height); }
 	}
 
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 		public Font font;
 	}
 
@@ -109,8 +105,6 @@ namespace UnityEngine.Events
 			persistent.Add(new Persistent { target = target, method = method, arg = arg, hasArg = hasArg });
 		}
 		public int GetPersistentEventCount() { return persistent.Count; }
-		public Object GetPersistentTarget(int index) { return persistent[index].target; }
-		public string GetPersistentMethodName(int index) { return persistent[index].method; }
 		/// <summary>Instantiate's copy: the persistent listeners, their targets and arguments remapped; runtime listeners are not serialized.</summary>
 		internal UnityEventBase Copy(Func<object, object> remap)
 		{
@@ -138,7 +132,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke()
 		{
 			InvokePersistent(null, false);
@@ -152,7 +145,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 arg)
 		{
 			InvokePersistent(arg, true);
