@@ -21,15 +21,14 @@ public class Player
 	const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
 	const BindingFlags StaticMembers = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
 	readonly StringWriter output = new StringWriter();
-	readonly TextWriter echo;
 
 	/// <summary>A fresh player: no objects, the clock at 0, no input, no PlayerPrefs.</summary>
 	public Player(TextWriter echo = null)
 	{
-		this.echo = echo;
 		Engine.Reset();
 		Engine.Out = new Tee(output, echo);
 		Engine.SceneBuilder = Build;
+		Engine.PrefabBuilder = c => Fill(c, c.transform);
 	}
 
 	public bool Quit { get { return Engine.quit; } }
@@ -70,7 +69,7 @@ public class Player
 		{
 			case "scene": Engine.pendingScene = w[1]; Engine.LoadPending(); return;
 			case "new": New(w); return;
-			case "set": Guard(Resolve(w[1]).member, null); Resolve(w[1]).Set(ToValue(rest, Resolve(w[1]).Type, LastName(w[1]))); return;
+			case "set": Resolve(w[1]).Set(ToValue(rest, Resolve(w[1]).Type, LastName(w[1]))); return;
 			case "on": On(w); return;
 			case "show": Show(Get(w[1])); return;
 			case "prefs": foreach (KeyValuePair<string, object> p in PlayerPrefs.All.OrderBy(p => p.Key)) Engine.Log(p.Key + " = " + Format(p.Value)); return;
@@ -128,34 +127,35 @@ public class Player
 		return types.FirstOrDefault(t => t.Name == name) ?? types.FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase));
 	}
 
-	/// <summary>Fills each serialized field still null (or an empty array) with blank placeholders.</summary>
-	static void Fill(Component c)
+	/// <summary>Fills each serialized field still null (or an empty array) with blank placeholders, children of PARENT if given.</summary>
+	static void Fill(Component c, Transform parent = null)
 	{
 		if (!(c is MonoBehaviour)) return;
 		foreach (FieldInfo f in Engine.SerializedFields(c.GetType()))
 		{
 			object value = f.GetValue(c);
 			Type t = f.FieldType;
-			if (t.IsArray && Placeable(t.GetElementType()) && (value == null || ((Array)value).Length == 0)) f.SetValue(c, Placeholders(t.GetElementType(), f.Name, 16));
-			else if (value == null && Placeable(t)) f.SetValue(c, Placeholder(t, f.Name));
+			if (t.IsArray && Placeable(t.GetElementType()) && (value == null || ((Array)value).Length == 0)) f.SetValue(c, Placeholders(t.GetElementType(), f.Name, 16, parent));
+			else if (value == null && Placeable(t)) f.SetValue(c, Placeholder(t, f.Name, parent));
 		}
 	}
 
 	static bool Placeable(Type t) { return t == typeof(GameObject) || t == typeof(Sprite) || typeof(Component).IsAssignableFrom(t) && !t.IsAbstract; }
 
-	static Array Placeholders(Type element, string name, int count)
+	static Array Placeholders(Type element, string name, int count, Transform parent = null)
 	{
 		Array a = Array.CreateInstance(element, count);
-		for (int i = 0; i < count; i++) a.SetValue(typeof(UnityEventBase).IsAssignableFrom(element) ? Activator.CreateInstance(element) : Placeholder(element, name + i), i);
+		for (int i = 0; i < count; i++) a.SetValue(typeof(UnityEventBase).IsAssignableFrom(element) ? Activator.CreateInstance(element) : Placeholder(element, name + i, parent), i);
 		return a;
 	}
 
-	/// <summary>A blank object named after the field: RectTransform, CanvasGroup, Image and the component wanted.</summary>
-	static object Placeholder(Type type, string name)
+	/// <summary>A blank object named after the field: RectTransform, CanvasGroup, Image, AudioSource and the component wanted.</summary>
+	static object Placeholder(Type type, string name, Transform parent)
 	{
 		if (type == typeof(Sprite)) return new Sprite(name);
 		if (type == typeof(Camera)) return Camera.main;
-		GameObject go = new GameObject(name, typeof(CanvasGroup), typeof(Image));
+		GameObject go = new GameObject(name, typeof(CanvasGroup), typeof(Image), typeof(AudioSource));
+		if (parent != null) go.transform.SetParent(parent, false);
 		if (type == typeof(GameObject)) return go;
 		return go.GetComponent(type) ?? go.AddComponent(type);
 	}
@@ -223,7 +223,7 @@ public class Player
 		{
 			Type t = h == null ? (Type)v : h.GetType();
 			BindingFlags flags = h == null ? StaticMembers : Members;
-			MemberInfo m = (MemberInfo)Field(t, name, flags) ?? t.GetProperties(flags).FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
+			MemberInfo m = (MemberInfo)Field(t, name, flags) ?? t.GetProperties(flags).FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0 && Open(p));
 			if (m is FieldInfo f) return new Ref { parent = r, holder = h, member = m, Type = f.FieldType, Value = f.GetValue(h) };
 			if (m is PropertyInfo p) return new Ref { parent = r, holder = h, member = m, Type = p.PropertyType, Value = p.GetValue(h) };
 		}
@@ -234,7 +234,7 @@ public class Player
 	static FieldInfo Field(Type t, string name, BindingFlags flags, bool inherited = false)
 	{
 		FieldInfo f = t.GetField(name, flags);
-		if (f != null && (!inherited || f.IsPublic || f.IsDefined(typeof(SerializeField)))) return f;
+		if (f != null && Open(f) && (!inherited || f.IsPublic || f.IsDefined(typeof(SerializeField)))) return f;
 		return t.BaseType == null ? null : Field(t.BaseType, name, flags, true);
 	}
 
@@ -264,7 +264,7 @@ public class Player
 			return list;
 		}
 		if (type == typeof(Sprite)) return new Sprite(text);
-		if (type == typeof(AnimationClip) || type == typeof(RuntimeAnimatorController)) { Object asset = (Object)Activator.CreateInstance(type); asset.name = text; return asset; }
+		if (type == typeof(AnimationClip) || type == typeof(RuntimeAnimatorController) || type == typeof(AudioClip)) { Object asset = (Object)Activator.CreateInstance(type); asset.name = text; return asset; }
 		return Convert(text, type, text);
 	}
 
@@ -288,7 +288,7 @@ public class Player
 		foreach (object h in holders)
 		{
 			Type t = h is Type st ? st : h.GetType();
-			m = t.GetMethods(h is Type ? StaticMembers : Members | BindingFlags.Static).FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args);
+			m = t.GetMethods(h is Type ? StaticMembers : Members | BindingFlags.Static).FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args && Open(x));
 			if (m != null) return m.IsStatic ? null : h;
 		}
 		throw new ArgumentException("no method " + method + " with " + args + " arguments on " + Format(target));
@@ -301,7 +301,6 @@ public class Player
 		string[] args = w.Skip(2).ToArray();
 		object holder = MethodHolder(target, w[1].Substring(dot + 1), args.Length, out MethodInfo m);
 		object[] values = m.GetParameters().Select((p, i) => ToValue(args[i], p.ParameterType, p.Name)).ToArray();
-		Guard(m, values);
 		object result = Engine.Invoke(m, holder, values);
 		if (m.ReturnType != typeof(void)) Engine.Log("returned: " + Format(result));
 	}
@@ -318,13 +317,11 @@ public class Player
 		e.AddPersistentListener((Object)holder, method, arg, w.Length > 3);
 	}
 
-	/// <summary>The ad gate and the purchase stay in force: no command makes a video available or sets GAME_UNLOCK.</summary>
-	static void Guard(MemberInfo m, object[] args)
+	/// <summary>The game's members, and the stand-in's public ones: the stand-in's own state (the ad gate, the PlayerPrefs store) is out of reach.</summary>
+	static bool Open(MemberInfo m)
 	{
-		if (m != null && m.DeclaringType == typeof(VideoAdHandler) && (args == null || m.Name == "LoadTestVideo"))
-			throw new InvalidOperationException("only a test's own call makes a rewarded video available");
-		if (m != null && m.DeclaringType == typeof(PlayerPrefs) && m.Name.StartsWith("Set") && "GAME_UNLOCK".Equals(args[0]))
-			throw new InvalidOperationException("GAME_UNLOCK is the bought game: only a test sets it");
+		bool open = m is FieldInfo f ? f.IsPublic : m is PropertyInfo p ? p.GetMethod != null && p.GetMethod.IsPublic : ((MethodBase)m).IsPublic;
+		return open || m.DeclaringType.Assembly != typeof(GameObject).Assembly;
 	}
 
 	// ---------- pointer input ----------

@@ -10,8 +10,12 @@ public class VideoAdHandler
 	public static readonly VideoAdHandler Instance = new VideoAdHandler();
 	internal bool available;
 
-	/// <summary>For tests only: a rewarded video has loaded. Nothing in the game or the Player calls it.</summary>
-	public void LoadTestVideo() { available = true; }
+	/// <summary>For tests only: a rewarded video has loaded. Refused under a Player command, whatever its path.</summary>
+	public void LoadTestVideo()
+	{
+		if (Engine.FromHost()) throw new InvalidOperationException("only a test's own call makes a rewarded video available");
+		available = true;
+	}
 	public bool IsRewardedVideoAvailable() { return available; }
 	/// <summary>Plays the loaded video, which is then used up, and rewards through the callback; without one, nothing.</summary>
 	public void ShowRewardVideo(Action onRewarded)

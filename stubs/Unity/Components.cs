@@ -76,7 +76,7 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool mute, loop, playOnAwake;
+		public bool mute, loop;
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }

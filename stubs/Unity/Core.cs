@@ -89,7 +89,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 		public void SendMessage(string method, object value = null) { foreach (Component c in components.ToArray()) Engine.Call(c, method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { SendMessage(method, value); }
 
 		public static GameObject Find(string name)
 		{
@@ -106,7 +105,6 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Component : Object
 	{

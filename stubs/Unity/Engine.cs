@@ -16,6 +16,8 @@ namespace UnityEngine
 		public static TextWriter Out = Console.Out;
 		/// <summary>Builds a scene by name: the host (the Player) sets it.</summary>
 		public static Action<string> SceneBuilder;
+		/// <summary>Fills a prefab's component as a scene's script is filled: the host (the Player) sets it.</summary>
+		public static Action<Component> PrefabBuilder;
 		public static string activeScene = "";
 		public static string pendingScene;
 		public static bool quit;
@@ -52,6 +54,9 @@ namespace UnityEngine
 		}
 
 		public static void Log(string text) { Out.WriteLine(text); }
+
+		/// <summary>True when the host (the Player) made this call, by any path: only a test's own call opens the ad gate or the purchase.</summary>
+		internal static bool FromHost() { return new System.Diagnostics.StackTrace().GetFrames().Any(f => f.GetMethod()?.DeclaringType?.Assembly.GetName().Name == "Player"); }
 
 		internal static Component AddComponent(GameObject go, Type type)
 		{
@@ -311,7 +316,6 @@ namespace UnityEngine
 		internal bool done;
 		float until;
 		Coroutine waiting;
-		Func<bool> keepWaiting;
 
 		internal void Step()
 		{
@@ -320,8 +324,7 @@ namespace UnityEngine
 				if (owner.destroyed || !owner.gameObject.activeInHierarchy) { done = true; return; }
 				if (Time.time + 1e-4f < until) return;
 				if (waiting != null && !waiting.done) return;
-				if (keepWaiting != null && keepWaiting()) return;
-				waiting = null; keepWaiting = null;
+				waiting = null;
 				IEnumerator top = routines.Peek();
 				bool more;
 				try { more = top.MoveNext(); }
@@ -331,7 +334,6 @@ namespace UnityEngine
 				if (y is WaitForSeconds w) { until = Time.time + w.seconds; return; }
 				if (y is IEnumerator nested) { routines.Push(nested); continue; }
 				if (y is Coroutine c) { waiting = c; if (c.done) continue; return; }
-				if (y is CustomYieldInstruction cy) { keepWaiting = () => cy.keepWaiting; return; }
 				return;
 			}
 		}
@@ -339,8 +341,4 @@ namespace UnityEngine
 
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public abstract class CustomYieldInstruction { public abstract bool keepWaiting { get; } }
-	public sealed class WaitUntil : CustomYieldInstruction { Func<bool> p; public WaitUntil(Func<bool> p) { this.p = p; } public override bool keepWaiting { get { return !p(); } } }
-	public sealed class WaitWhile : CustomYieldInstruction { Func<bool> p; public WaitWhile(Func<bool> p) { this.p = p; } public override bool keepWaiting { get { return p(); } } }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's static services: Time, Input, KeyCode, Debug, Application, SceneManager,
-// PlayerPrefs (in memory), Random, Resources (blank prefabs), Screen and the script attributes.
+// PlayerPrefs (in memory), Random, Resources (blank prefabs) and the script attributes.
 // Written for this project from the game's calls; not Unity's code.
 using System;
 using System.Collections.Generic;
@@ -46,17 +46,23 @@ namespace UnityEngine
 		public static string loadedLevelName { get { return Engine.activeScene; } }
 		public static void LoadLevel(string name) { Engine.pendingScene = name; }
 		public static void Quit() { Engine.Log("quit"); Engine.quit = true; }
-		public static bool isPlaying { get { return true; } }
 	}
 
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
-		public static IEnumerable<KeyValuePair<string, object>> All { get { return prefs; } }
+		/// <summary>A copy of the store: writing to it changes nothing.</summary>
+		public static IEnumerable<KeyValuePair<string, object>> All { get { return new Dictionary<string, object>(prefs); } }
 		public static int GetInt(string key, int fallback = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : fallback; }
 		public static string GetString(string key, string fallback = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : fallback; }
-		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void SetString(string key, string value) { prefs[key] = value; }
+		public static void SetInt(string key, int value) { Store(key, value); }
+		public static void SetString(string key, string value) { Store(key, value); }
+		/// <summary>GAME_UNLOCK is the bought game: under a Player command, whatever its path, it is not written.</summary>
+		static void Store(string key, object value)
+		{
+			if (key == "GAME_UNLOCK" && Engine.FromHost()) throw new InvalidOperationException("GAME_UNLOCK is the bought game: only a test sets it");
+			prefs[key] = value;
+		}
 		public static void DeleteAll() { prefs.Clear(); }
 		public static void Save() { }
 	}
@@ -77,25 +83,18 @@ namespace UnityEngine
 		{
 			if (type == typeof(Sprite)) return new Sprite(path);
 			GameObject prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1)) { prefab = true };
-			Engine.objects.Remove(prefab);
 			Component c = type == typeof(GameObject) ? null : prefab.AddComponent(type);
+			if (c != null && Engine.PrefabBuilder != null) Engine.PrefabBuilder(c);
+			Engine.Walk(prefab.transform, t => Engine.objects.Remove(t.gameObject));
 			return type == typeof(GameObject) ? (Object)prefab : c;
 		}
 		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 	}
 
-	public static class Screen
-	{
-		public static int width = 1280, height = 720;
-	}
-
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tip) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int min, int max) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
@@ -104,8 +103,6 @@ namespace UnityEngine
 		public RequireComponent(Type a, Type b) { m_Type0 = a; m_Type1 = b; }
 		public RequireComponent(Type a, Type b, Type c) { m_Type0 = a; m_Type1 = b; m_Type2 = c; }
 	}
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }
 
 namespace UnityEngine.SceneManagement
