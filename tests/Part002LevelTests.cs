@@ -122,6 +122,7 @@ wait 1.1");
 	public void U13_MixingManager_sets_custom_event_mixing_tool_complete_and_final_group()
 	{
 		Mixing(6, @"set MixingManager.ItemSeperator 3,3
+set MixingManager.levelName steak
 set MixingManager.isCustomMode true
 set MixingManager.CustomEvent #1
 on MixingManager.CustomEvent[0] MixingManager.hideObjAndShowPanel
@@ -135,7 +136,7 @@ call MixingManager.Panel.SetActive false");
 		for (int i = 0; i < 3; i++) Mix(i);
 		Assert.Equal(1f, Get<Color>("MixingManager.BowlItems[2].color").a);
 		Assert.True(Active("MixingManager.Panel"));
-		Assert.False(Active("3"));
+		Assert.False(Active("1") || Active("3"));
 		Run("click Go\nwait 1");
 		Assert.Equal(1f, Get<Vector3>("3.transform.localScale").x, 3);
 		Assert.Equal(0f, Get<Vector3>("0.transform.localScale").x, 3);

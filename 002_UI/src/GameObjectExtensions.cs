@@ -23,7 +23,8 @@ public static class GameObjectExtensions
     #region [Tweens]
     public static void popUp(this GameObject obj, float from, float to, float time = 1)
     {
-        obj.SetActive(true);
+        if (to > from)
+            obj.SetActive(true);
         obj.SetScale(from);
         iTween.ScaleTo(obj, iTween.Hash("scale", Vector3.one * to, "time", time));
     }
