@@ -46,13 +46,13 @@ public class Part002RecipeTests : Scene
 	[Fact]
 	public void U9_a_dropped_topping_is_saved_and_put_back_where_it_was()
 	{
-		Run(Croissant + Load);
+		Run(Croissant + "set T.sprite glaze\nset T.localScale 0.8,0.8,1\nhover Plate enter\ndrag T 60 70\nhover Plate exit\n" + Load);
 		Assert.True(CroissantsStorage.IsInitialized);
 		Assert.Equal(1, Get<int>("Dish.childCount"));
 		Transform t = Get<Transform>("Dish").GetChild(0);
-		Assert.Equal(new Vector3(30, 40, 0), t.localPosition);
-		Assert.Equal(0.5f, t.localScale.x);
-		Assert.Equal("sprinkle", t.GetComponent<Image>().sprite.name);
+		Assert.Equal(new Vector3(60, 70, 0), t.localPosition);
+		Assert.Equal(0.8f, t.localScale.x);
+		Assert.Equal("glaze", t.GetComponent<Image>().sprite.name);
 	}
 
 	[Fact]
