@@ -105,7 +105,6 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 	}
 
-
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
@@ -141,10 +140,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)Engine.Call(this, method)); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopCoroutine(IEnumerator routine) { Engine.coroutines.Where(c => c.routines.Contains(routine)).ToList().ForEach(c => c.done = true); }
-		public void StopCoroutine(string method) { Engine.coroutines.Where(c => c.owner == this && c.method == method).ToList().ForEach(c => c.done = true); }
 		public void Invoke(string method, float delay) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, at = Time.time + delay, repeat = -1 }); }
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -311,7 +311,6 @@ namespace UnityEngine
 	public class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal string method;
 		internal readonly Stack<IEnumerator> routines = new Stack<IEnumerator>();
 		internal bool done;
 		float until;
