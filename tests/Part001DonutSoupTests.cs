@@ -106,6 +106,15 @@ public class Part001DonutSoupTests : Scene
 	}
 
 	[Fact]
+	public void D4_done_with_no_decoration_stores_the_level_the_eye_and_no_items()
+	{
+		Run("set cook.dCount 2\nscene D4\nset D4.Eye.localPosition 3,4,0\ncall D4.nextStep\ncall D4.nextStep");
+		Assert.Equal(0, cook.dCount);
+		Assert.Equal(1, cook.Level[1]);
+		Assert.Equal(new Vector3(3, 4, 0), cook.eyePos);
+	}
+
+	[Fact]
 	public void P16_S1_six_cuts_then_next_loads_S2()
 	{
 		Run("scene S1\nset S1.next.interactable false\ncall S1.clickKnife\nmouse 5 5\ncall S1.dragChick\ncall S1.cutChick\ncall S1.cutChick\ncall S1.cutChick\ncall S1.cutChick\ncall S1.cutChick");

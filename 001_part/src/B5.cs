@@ -95,8 +95,10 @@ public class B5 : MonoBehaviour {
 	}
 	
 	public void toyBtns(){
-		if(!sideTray)
+		if(!sideTray){
+			sideTray = true;
 			cook.Animate(Tray2,"in2");
+		}
 	}
 	
 	public void toySelect(int no){

@@ -73,13 +73,13 @@ public class D4 : MonoBehaviour {
 		} else {
 			GameObject[] objects;
 			objects = GameObject.FindGameObjectsWithTag ("ext");
+			cook.dCount = objects.Length;
+			cook.Level [1] = 1;
+			cook.eyePos = Eye.transform.localPosition;
 			for (int i=0; i < objects.Length; i++) {
-				cook.dCount = objects.Length;
 				Transform ob = objects [i].transform;
 				cook.dItems [i] = ob.GetComponent<Image> ().sprite;
 				cook.dPos [i] = objects[i].transform.localPosition;
-				cook.Level [1] = 1;
-				cook.eyePos = Eye.transform.localPosition;
 			}
 			cook.Animate (Tray, "out");
 			cook.Animate (Tray2, "out2");

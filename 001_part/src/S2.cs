@@ -35,6 +35,7 @@ public virtual void  Start (){
 
 public virtual void onOffStove(){
 if (!stoveStat) {
+	panSmoke.enableEmission = true;
 	panSmoke.Play ();
 	stoveStat = true;
 	cook.Drag(Stove,false);
