@@ -15,9 +15,10 @@ public class Part002ReactionTests : Scene
 		Assert.False(Get<bool>("S.IsComplete"));
 		Run("call Y.SetActive false\nwait 0.04");
 		Assert.True(Get<bool>("S.IsComplete"));
-		Run("new P PlayAnimation Animator\nset P.runtimeAnimatorController c\nset P.runtimeAnimatorController.animationClips idle,pour1\nset P.runtimeAnimatorController.animationClips[1].length 2\n"
-			+ "new L PlayLegacyAnimation Animation\nset L.Animation @L\nset L.AnimationName pour\nset L.clip pour\nset L.clip.length 1\ncall P.Play\ncall L.Play\nwait 1.28");
-		Assert.Equal("pour1", Get<string>("P.state"));
+		Run("new A Animator\nnew P PlayAnimation\nset P._animator @A\nset A.runtimeAnimatorController c\nset A.runtimeAnimatorController.animationClips idle,pour1\nset A.runtimeAnimatorController.animationClips[1].length 2\nnew Started\non P.OnStartEvent Started.SetActive false\n"
+			+ "new L PlayLegacyAnimation Animation\nset L.Animation @L\nset L.AnimationName pour\nset L.clip idle\nset L.clip.length 3\nset L.clips idle,pour\nset L.clips[1].length 1\ncall P.Play\ncall L.Play\nwait 1.28");
+		Assert.Equal("pour1", Get<string>("A.state"));
+		Assert.False(Get<bool>("Started.activeSelf"));
 		Assert.Equal("pour", Get<string>("L.played"));
 		Assert.False(Get<bool>("L.IsComplete"));
 		Run("wait 0.04");
@@ -86,6 +87,8 @@ public class Part002ReactionTests : Scene
 		Assert.Equal(2, Get<int>("N._current"));
 		Run("call IW.Activate\nwait 0.6");
 		Assert.Equal(3, Get<int>("N._current"));
+		Run("set IW.ActiveState true\ncall IW.SetActive false\ncall IW.SetActive true\nwait 0.6");
+		Assert.Equal(3, Get<int>("N._current"));
 	}
 
 	[Fact]
@@ -145,6 +148,9 @@ public class Part002ReactionTests : Scene
 		Run("wait 0.04");
 		Assert.False(Get<bool>("InDone.activeSelf") || Get<bool>("OutDone.activeSelf"));
 		Assert.True(Get<Color>("Out.color").a <= 0);
+		Run("new N CountReaction\nset N._target 9\non In._onComplete N.AddCurrent\non Out._onComplete N.AddCurrent\nwait 0.1");
+		Assert.Equal(0, Get<int>("N._current"));
+		Assert.True(Get<Color>("In.color").a <= 1);
 	}
 
 	[Fact]

@@ -47,6 +47,7 @@ public class FadeReaction : Reaction {
             image.color = new Color(1, 1, 1, _alpha);
             if (image.color.a >= 1)
             {
+                _isActive = false;
                 _onComplete.Invoke();
             }
         }
@@ -58,6 +59,7 @@ public class FadeReaction : Reaction {
             image.color = new Color(1, 1, 1, _alpha);
             if (image.color.a <= 0)
             {
+                _isActive = false;
                 _onComplete.Invoke();
             }
         }

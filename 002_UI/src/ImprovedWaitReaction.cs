@@ -16,7 +16,7 @@ public class ImprovedWaitReaction : Reaction
 
     private void OnEnable()
     {
-        if (_isActive)
+        if (_isActive && !isCompleted)
             Invoke("Complete", WaitTime);
             
     }

@@ -15,8 +15,12 @@ public class PlayAnimation : WaitObjective
 
     public void Play()
     {
-        _animator = GetComponent<Animator>();
+        if (_animator == null)
+            _animator = GetComponent<Animator>();
         _animator.Play(_stateName);
+
+        if (OnStartEvent != null)
+            OnStartEvent.Invoke();
 
         float animationLength = 1.0f;
 

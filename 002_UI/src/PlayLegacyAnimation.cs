@@ -21,8 +21,8 @@ public class PlayLegacyAnimation : WaitObjective
         if (OnStartEvent != null)
             OnStartEvent.Invoke();
 
-        if (Animation.clip != null)
-            animLength = Animation.clip.length;
+        if (Animation.GetClip(AnimationName) != null)
+            animLength = Animation.GetClip(AnimationName).length;
 
         WaitFor(animLength + WaitOffset);
     }
