@@ -221,6 +221,19 @@ set Lock.btn @Lock");
 	}
 
 	[Fact]
+	public void DressupManager_first_prop_group_again_shows_the_down_button()
+	{
+		Dressup();
+		Run("set DressupManager.p3Groups 22,2\ncall DressupManager.ShowPanel3Props 0\ncall DressupManager.ShowPanel3Props -1");
+		Assert.False(Active("DressupManager.p3BtnDown"));
+		Run("call DressupManager.ShowPanel3Props 0");
+		Assert.True(Active("DressupManager.p3BtnDown"));
+		Assert.False(Active("DressupManager.p3BtnUp"));
+		Run("call DressupManager.ShowPanel3Props 1");
+		Assert.False(Active("DressupManager.p3BtnDown"));
+	}
+
+	[Fact]
 	public void U14_DressupManager_sprites_set_by_one_level_are_shown_by_the_next()
 	{
 		Dressup();

@@ -37,6 +37,18 @@ public class Part002ManagerTests : Scene
 	}
 
 	[Fact]
+	public void RewardManager_keeps_the_unlocks_of_a_shorter_or_unchecked_progress()
+	{
+		PlayerPrefs.SetString("RewardManager", "1");
+		Run(Reward);
+		Assert.False(Get<bool>("RewardBtn-0.activeSelf"));
+		Assert.True(Get<bool>("RewardBtn-1.activeSelf"));
+		VideoAdHandler.Instance.LoadTestVideo();
+		Run(Reward.Replace("rewardOnStart true", "rewardOnStart false") + "click RewardBtn-1\nclick Yes");
+		Assert.Equal("11", PlayerPrefs.GetString("RewardManager"));
+	}
+
+	[Fact]
 	public void RewardManager_hides_itself_once_the_game_is_bought()
 	{
 		PlayerPrefs.SetInt("GAME_UNLOCK", 1);
@@ -80,7 +92,11 @@ public class Part002ManagerTests : Scene
 	[Fact]
 	public void U17_TopPanel_mutes_and_unmutes_music_and_sounds_with_their_sprites()
 	{
-		Run("scene TopPanel\nnew Mb Image Button\non Mb.onClick TopPanel.MuteSFXSound\nset TopPanel.MusicBtn @Mb\nnew Bb Image Button\non Bb.onClick TopPanel.MuteBGSound\nset TopPanel.BGBtn @Bb\nnew Sfx AudioSource\nset Sfx.tag Music\nnew Bgm AudioSource\nset Bgm.tag BG");
+		string panel = "scene TopPanel\nnew Mb Image Button\non Mb.onClick TopPanel.MuteSFXSound\nset TopPanel.MusicBtn @Mb\nnew Bb Image Button\non Bb.onClick TopPanel.MuteBGSound\nset TopPanel.BGBtn @Bb\n";
+		Run(panel + "click Mb\nclick Bb\nwait 0.02");
+		Assert.False(CommonManager.musicStat || CommonManager.bgStat);
+		Assert.Equal("BgSpSwap1", Get<Sprite>("Bb.sprite").name);
+		Run(panel + "click Mb\nclick Bb\nnew Sfx AudioSource\nset Sfx.tag Music\nnew Bgm AudioSource\nset Bgm.tag BG");
 		foreach (bool on in new[] { false, true })
 		{
 			Run("click Mb\nclick Bb\nwait 0.02");

@@ -149,8 +149,10 @@ public class Part002MiniGameTests : Scene
 		Assert.False(Get<bool>("Chicken-0.blocksRaycasts"));
 		Run("wait 0.6");
 		Assert.True(Get<bool>("Chicken-0.blocksRaycasts"));
+		Assert.False(Get<bool>("Knife-1.blocksRaycasts"));
 		Drag(Knife, "Chicken-0", "0 1");
 		Assert.False(Active("Chicken-0"));
+		Assert.True(Get<bool>("Knife-1.blocksRaycasts"));
 		Assert.True(Active("chickenManager_quatedex.chickenOnTable"));
 		Drag(Knife, "Knife-1", "1 2");
 		Assert.Equal("knifecut", Get<string>("chickenManager_quatedex.knifecut.state"));

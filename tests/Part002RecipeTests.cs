@@ -23,8 +23,9 @@ public class Part002RecipeTests : Scene
 		Assert.True(Get<bool>("Mold.frostingObjects[1].activeSelf"));
 		Assert.Equal("pink choc cream heart", $"{CupcakeStorage.cupcakeMold} {CupcakeStorage.glazing} {CupcakeStorage.frosting} {CupcakeStorage.doughType}");
 		Assert.True(CupcakeStorage.IsInitialized);
-		Run("call Cupcake.ResetProgress");
+		Run("new T Image Topping\ncall Mold.OnToppingDropped @T\ncall Cupcake.ResetProgress");
 		Assert.False(CupcakeStorage.IsInitialized);
+		Assert.Empty(CupcakeStorage.Toppings);
 	}
 
 	[Fact]

@@ -133,8 +133,8 @@ public class CommonManager : MonoBehaviour
             {
                 totalValue -= moneyVal[i];
                 Vector3 Pos = parentObj.transform.position;
-                int x = UnityEngine.Random.Range(-1, 1);
-                int y = UnityEngine.Random.Range(-1, 1);
+                int x = UnityEngine.Random.Range(-1, 2);
+                int y = UnityEngine.Random.Range(-1, 2);
                 Pos = new Vector3(Pos.x + x, Pos.y + y, Pos.z);
                 lst.Add(CreateGameObject(runTimeObj, moneySprs[i], Pos, parentObj, moneyVal[i], spriteRatio, i));
             }

@@ -17,6 +17,7 @@ public class CupcakeStorage
     public static void Reset()
     {
         IsInitialized = false;
+        Toppings.Clear();
     }
 
     public static void AddTopping(Topping topping)

@@ -282,6 +282,7 @@ public class DressupManager : MonoBehaviour
 		{
 			if (curP3GID == 0)
 			{
+				p3BtnDown.SetActive(p3Groups[curPartID].Length > 1);
 				p3BtnUp.SetActive(false);
 			}
 			else if (curP3GID == p3Groups[curPartID].Length - 1)

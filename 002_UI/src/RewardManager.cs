@@ -184,7 +184,7 @@ public class RewardManager : MonoBehaviour
             }
             for (int i = 0; i < levelsComplete.Length; i++)
             {
-                levelsComplete[i] = levelStat[i].ToString();
+                levelsComplete[i] = i < levelStat.Length ? levelStat[i].ToString() : "0";
             }
             for (int i = 0; i < levelsComplete.Length; i++)
             {
@@ -244,9 +244,10 @@ public class RewardManager : MonoBehaviour
         rewardObjs[curRewardId].EnableDrag(true);
         levelsComplete[curRewardId] = "1";
         string reward = string.Empty;
+        string levelStat = PlayerPrefs.GetString(rewardName);
         for (int i = 0; i < levelsComplete.Length; i++)
         {
-            reward += levelsComplete[i];
+            reward += levelsComplete[i] ?? (i < levelStat.Length ? levelStat[i].ToString() : "0");
         }
         PlayerPrefs.SetString(rewardName, reward);
 

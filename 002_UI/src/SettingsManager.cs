@@ -93,17 +93,20 @@ public class SettingsManager : MonoBehaviour
     }
     public void PlayBGM()
     {
-        audioMngr.PlayBGM();
+        if (audioMngr != null)
+            audioMngr.PlayBGM();
 
     }
     public void PauseBGM()
     {
-        audioMngr.PauseBGM();
+        if (audioMngr != null)
+            audioMngr.PauseBGM();
 
     }
     public void ChangeBGM(int n)
     {
-        audioMngr.ChangeBGM(n);
+        if (audioMngr != null)
+            audioMngr.ChangeBGM(n);
 
     }
     public void PlayParticleSnd(int n)

@@ -43,8 +43,8 @@ public class TopPanel : MonoBehaviour
                 AudioSource audio = objs[i].GetComponent<AudioSource>();
                 if (audio != null)
                     audio.mute = true;
-                CommonManager.musicStat = false;
             }
+            CommonManager.musicStat = false;
         }
         else
         {
@@ -54,8 +54,8 @@ public class TopPanel : MonoBehaviour
                 AudioSource audio = objs[i].GetComponent<AudioSource>();
                 if (audio != null)
                     audio.mute = false;
-                CommonManager.musicStat = true;
             }
+            CommonManager.musicStat = true;
         }
 
     }
@@ -71,8 +71,8 @@ public class TopPanel : MonoBehaviour
                 AudioSource audio = objs[i].GetComponent<AudioSource>();
                 if (audio != null)
                     audio.mute = true;
-                CommonManager.bgStat = false;
             }
+            CommonManager.bgStat = false;
         }
         else
         {
@@ -82,8 +82,8 @@ public class TopPanel : MonoBehaviour
                 AudioSource audio = objs[i].GetComponent<AudioSource>();
                 if (audio != null)
                     audio.mute = false;
-                CommonManager.bgStat = true;
             }
+            CommonManager.bgStat = true;
         }
 
     }

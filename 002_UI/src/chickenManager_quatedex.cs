@@ -31,7 +31,7 @@ public class chickenManager_quatedex : MonoBehaviour {
 	void enableItems(){
 		Hand.arrowhandAnim(chickenPlate, WoodenTable, 1f);
 		chicken.EnableDrag(true);
-		knife.EnableDrag (true);
+		knife.EnableDrag (false);
 	}
 		
 	void LevelFinished(){

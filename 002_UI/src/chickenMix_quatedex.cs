@@ -84,7 +84,7 @@ public class chickenMix_quatedex : MonoBehaviour {
 		CurObj.transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100f));
 		if (CurDragId == 0) {
 			float dist = Vector3.Distance (CurObj.transform.position, chickenMixHit.transform.position);
-			if (dist < HitValue) {
+			if (dist < HitValue && !Isdipped) {
 				CurObj.SetSprite (MasalaChicken [CurDragId], 100f,true);
 				Dropsnd.Play ();
 				dummyArrow.SetActive (true);
@@ -93,7 +93,7 @@ public class chickenMix_quatedex : MonoBehaviour {
 		} 
 		else if(CurDragId == 1){
 			float dist = Vector3.Distance (CurObj.transform.position, chickenMixHit.transform.position);
-			if (dist < HitValue) {
+			if (dist < HitValue && !Isdipped) {
 				CurObj.SetSprite (MasalaChicken [CurDragId], 100f,true);
 				dummyArrow2.SetActive (true);
 				Dropsnd.Play ();
