@@ -16,7 +16,7 @@ public class Part002ReactionTests : Scene
 		Run("call Y.SetActive false\nwait 0.04");
 		Assert.True(Get<bool>("S.IsComplete"));
 		Run("new A Animator\nnew P PlayAnimation\nset P._animator @A\nset A.runtimeAnimatorController c\nset A.runtimeAnimatorController.animationClips idle,pour1\nset A.runtimeAnimatorController.animationClips[1].length 2\nnew Started\non P.OnStartEvent Started.SetActive false\n"
-			+ "new L PlayLegacyAnimation Animation\nset L.Animation @L\nset L.AnimationName pour\nset L.clip idle\nset L.clip.length 3\nset L.clips idle,pour\nset L.clips[1].length 1\ncall P.Play\ncall L.Play\nwait 1.28");
+			+ "new L PlayLegacyAnimation Animation\nset L.Animation @L\nset L.AnimationName pour\nset L.clips idle,pour\nset L.clips[0].length 3\nset L.clips[1].length 1\ncall P.Play\ncall L.Play\nwait 1.28");
 		Assert.Equal("pour1", Get<string>("A.state"));
 		Assert.False(Get<bool>("Started.activeSelf"));
 		Assert.Equal("pour", Get<string>("L.played"));

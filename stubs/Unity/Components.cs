@@ -53,10 +53,9 @@ namespace UnityEngine
 		public AnimationClip[] animationClips = new AnimationClip[0];
 	}
 
-	/// <summary>The legacy Animation component: its default clip and the clips it holds; remembers the clip played.</summary>
+	/// <summary>The legacy Animation component: the clips it holds; remembers the clip played.</summary>
 	public sealed class Animation : Behaviour
 	{
-		public AnimationClip clip;
 		public AnimationClip[] clips = new AnimationClip[0];
 		public string played = "";
 		public bool Play(string animation) { played = animation; return true; }
