@@ -145,7 +145,7 @@ public class D4 : MonoBehaviour {
 		}
 		else {
 			a = (sh * 4) + it;
-			Transform newTrans = (Transform)Instantiate (dItem);
+			Transform newTrans = Instantiate (dItem);
 			newTrans.transform.SetParent (Bound.transform);
 			cook.changeSprite(newTrans, dItemsSp[a]);
 			cook.setSize(newTrans, dItemsSp[a], 100);

@@ -41,12 +41,12 @@ public class Final : MonoBehaviour {
 
 		if (cook.dCount > 0) {
 			for (int i = 0; i < cook.dCount; i++) {
-				Transform newTrans = (Transform)Instantiate (extra);
+				Transform newTrans = Instantiate (extra);
 				newTrans.transform.SetParent (dBound.transform);
-				newTrans.transform.localPosition = (Vector3)cook.dPos [i];
+				newTrans.transform.localPosition = cook.dPos [i];
 				newTrans.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
-				cook.changeSprite (newTrans, (Sprite)cook.dItems [i]);
-				cook.setSize (newTrans, (Sprite)cook.dItems [i], 100);
+				cook.changeSprite (newTrans, cook.dItems [i]);
+				cook.setSize (newTrans, cook.dItems [i], 100);
 			}
 		}
 
@@ -82,12 +82,12 @@ public class Final : MonoBehaviour {
 
 		if (cook.bCount > 0) {
 			for (int i = 0; i < cook.bCount; i++) {
-				Transform newTrans = (Transform)Instantiate (extra);
+				Transform newTrans = Instantiate (extra);
 				newTrans.transform.SetParent (bBound.transform);
-				newTrans.transform.localPosition = (Vector3)cook.bPos [i];
+				newTrans.transform.localPosition = cook.bPos [i];
 				newTrans.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
-				cook.changeSprite (newTrans, (Sprite)cook.bItems [i]);
-				cook.setSize (newTrans, (Sprite)cook.bItems [i], 100);
+				cook.changeSprite (newTrans, cook.bItems [i]);
+				cook.setSize (newTrans, cook.bItems [i], 100);
 			}
 		}
 

@@ -96,7 +96,7 @@ public virtual void setTable5(){
 
 	public virtual void dragWater(){
 		cook.Visible(Arrow[1],false);
-		tWater.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tWater.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropWater(){
@@ -110,7 +110,7 @@ public virtual void setTable5(){
 
 	public virtual void dragChick(){
 		cook.Visible(Arrow[2],false);
-		tChick.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tChick.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropChick(){
@@ -123,7 +123,7 @@ public virtual void setTable5(){
 		cook.Visible(Arrow[3],false);
 		cook.changeSprite (dummy,dummySp[0]);
 		cook.setSize(dummy,dummySp[0],100);
-		dummy.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		dummy.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropOnion(){
@@ -138,7 +138,7 @@ public virtual void setTable5(){
 		cook.Visible(Arrow[4],false);
 		cook.changeSprite (dummy,dummySp[1]);
 		cook.setSize(dummy,dummySp[1],100);
-		dummy.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		dummy.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropCarrot(){
@@ -153,7 +153,7 @@ public virtual void setTable5(){
 		cook.Visible(Arrow[5],false);
 		cook.changeSprite (dummy,dummySp[2]);
 		cook.setSize(dummy,dummySp[2],100);
-		dummy.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		dummy.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropGarlic(){
@@ -166,7 +166,7 @@ public virtual void setTable5(){
 
 	public virtual void dragNuts(){
 		cook.Visible(Arrow[6],false);
-		tNuts.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tNuts.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropNuts(){
@@ -178,7 +178,7 @@ public virtual void setTable5(){
 	
 	public virtual void dragPasta(){
 		cook.Visible(Arrow[7],false);
-		tPasta.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tPasta.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropPasta(){
@@ -190,7 +190,7 @@ public virtual void setTable5(){
 	
 	public virtual void dragVerm(){
 		cook.Visible(Arrow[8],false);
-		tVerm.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tVerm.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropVerm(){
@@ -202,7 +202,7 @@ public virtual void setTable5(){
 	
 	public virtual void dragSauce(){
 		cook.Visible(Arrow[9],false);
-		tSauce.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tSauce.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropSauce(){
@@ -214,7 +214,7 @@ public virtual void setTable5(){
 	
 	public virtual void dragCori(){
 		cook.Visible(Arrow[10],false);
-		tCori.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tCori.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropCori(){
@@ -226,7 +226,7 @@ public virtual void setTable5(){
 	
 	public virtual void dragPudi(){
 		cook.Visible(Arrow[11],false);
-		tPudi.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tPudi.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropPudi(){
@@ -238,7 +238,7 @@ public virtual void setTable5(){
 
 	public virtual void dragSalt(){
 		cook.Visible(Arrow[12],false);
-		tSalt.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tSalt.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropSalt(){
@@ -252,7 +252,7 @@ public virtual void setTable5(){
 	
 	public virtual void dragPepper(){
 		cook.Visible(Arrow[13],false);
-		tPepper.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tPepper.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropPepper(){
@@ -266,7 +266,7 @@ public virtual void setTable5(){
 
 	public virtual void dragSpoon(){
 		cook.Visible(Arrow[14],false);
-		tSpoon.transform.position = (cam.GetComponent (typeof(Camera)) as Camera).ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tSpoon.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 	
 	public virtual void dropSpoon(){

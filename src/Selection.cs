@@ -55,7 +55,7 @@ public virtual void setDonut(){
 		               Transform item = Instantiate(extra);
 			            item.transform.SetParent(dBound.transform);
 			            item.transform.localPosition = cook.dPos [x];
-			  (item.GetComponent(typeof(RectTransform)) as RectTransform).localScale = new Vector3(1,1,1);
+			  item.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 			            cook.changeSprite (item, cook.dItems [x]);
 				        cook.setSize(item,cook.dItems[x],100);
 				} 
@@ -94,7 +94,7 @@ public virtual void setBurger(){
 				Transform item = Instantiate(extra);
 				item.transform.SetParent(bBound.transform);
 				item.transform.localPosition = cook.bPos [x];
-				(item.GetComponent(typeof(RectTransform)) as RectTransform).localScale = new Vector3(1,1,1);
+				item.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 				cook.changeSprite (item, cook.bItems [x]);
 				cook.setSize(item,cook.bItems[x],100);
 			} 
