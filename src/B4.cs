@@ -108,8 +108,7 @@ public class B4 : MonoBehaviour {
 			
 			cook.bCount = TastyExt.Length;
 			
-			Transform TastyItem = TastyExt[i].transform;
-			cook.bItems[i] = TastyItem.GetComponent<Image>().sprite;
+			cook.bItems[i] = TastyExt[i].GetComponent<Image>().sprite;
 			cook.bPos[i] = TastyExt[i].transform.localPosition;
 		}
 		

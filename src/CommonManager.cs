@@ -80,9 +80,7 @@ public class CommonManager : MonoBehaviour
     #region [CreateGameObject]
     public static GameObject CreateGameObject(GameObject obj, Sprite spr, Vector3 pos, Transform parentObj, int itemID = 0, float ratio = 100, int groupID = 0)
     {
-        GameObject movingPulseTemp = null;
-
-        movingPulseTemp = Instantiate(obj, pos, Quaternion.identity);
+        GameObject movingPulseTemp = Instantiate(obj, pos, Quaternion.identity);
         movingPulseTemp.transform.SetParent(parentObj);
         movingPulseTemp.transform.localScale = obj.GetScale();
         ObjManager ObjManager = movingPulseTemp.GetComponent<ObjManager>();
@@ -95,8 +93,7 @@ public class CommonManager : MonoBehaviour
 
     public static GameObject CreateGameObject(GameObject obj, Sprite spr, Vector3 pos, Transform parentObj, float ratio = 100)
     {
-        GameObject movingPulseTemp = null;
-        movingPulseTemp = Instantiate(obj, pos, Quaternion.identity);
+        GameObject movingPulseTemp = Instantiate(obj, pos, Quaternion.identity);
         movingPulseTemp.transform.SetParent(parentObj);
 
         
@@ -109,9 +106,7 @@ public class CommonManager : MonoBehaviour
 
     public static GameObject CreateGameObject(GameObject obj, Vector3 pos, Transform parentObj, float ratio = 100)
     {
-        GameObject movingPulseTemp = null;
-
-        movingPulseTemp = Instantiate(obj, pos, Quaternion.identity);
+        GameObject movingPulseTemp = Instantiate(obj, pos, Quaternion.identity);
         movingPulseTemp.transform.SetParent(parentObj);
         movingPulseTemp.transform.localScale = obj.GetScale();
 
@@ -176,8 +171,7 @@ public class CommonManager : MonoBehaviour
     #region [UpdateLevels]
     public static void UpdateLevels(string levelName, int n)
     {
-        string str = string.Empty;
-        str = PlayerPrefs.GetString(levelName);
+        string str = PlayerPrefs.GetString(levelName);
         levelsComplete = new string[str.Length];
         for (int i = 0; i < str.Length; i++)
         {
@@ -197,8 +191,7 @@ public class CommonManager : MonoBehaviour
 
     public static void AddLevels(string levelName, int levelCount)
     {
-        string str = string.Empty;
-        str = PlayerPrefs.GetString(levelName);
+        string str = PlayerPrefs.GetString(levelName);
         levelsComplete = new string[str.Length + levelCount];
 
         for (int i = 0; i < levelsComplete.Length; i++)

@@ -71,14 +71,12 @@ public class D4 : MonoBehaviour {
 			StartCoroutine (delayIn (.5f));
 			cook.Enable (next2, true);
 		} else {
-			GameObject[] objects;
-			objects = GameObject.FindGameObjectsWithTag ("ext");
+			GameObject[] objects = GameObject.FindGameObjectsWithTag ("ext");
 			cook.dCount = objects.Length;
 			cook.Level [1] = 1;
 			cook.eyePos = Eye.transform.localPosition;
 			for (int i=0; i < objects.Length; i++) {
-				Transform ob = objects [i].transform;
-				cook.dItems [i] = ob.GetComponent<Image> ().sprite;
+				cook.dItems [i] = objects [i].GetComponent<Image> ().sprite;
 				cook.dPos [i] = objects[i].transform.localPosition;
 			}
 			cook.Animate (Tray, "out");

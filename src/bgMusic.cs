@@ -6,8 +6,7 @@ public class bgMusic : MonoBehaviour {
 		DontDestroyOnLoad(this.gameObject);
 	}
 	public void Update () {
-		GameObject[] objs = null;
-		objs= GameObject.FindGameObjectsWithTag("BG");
+		GameObject[] objs = GameObject.FindGameObjectsWithTag("BG");
 		if (objs.Length>1) 
 		for (int i=1;i<objs.Length;i++)
 			Destroy(objs[i]);
