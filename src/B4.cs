@@ -103,13 +103,13 @@ public class B4 : MonoBehaviour {
 
 	public void endGame(){
 		
-		GameObject[] TastyExt = GameObject.FindGameObjectsWithTag("ext");
-		for (int i = 0; i < TastyExt.Length; i++){
+		GameObject[] extras = GameObject.FindGameObjectsWithTag("ext");
+		for (int i = 0; i < extras.Length; i++){
 			
-			cook.bCount = TastyExt.Length;
+			cook.bCount = extras.Length;
 			
-			cook.bItems[i] = TastyExt[i].GetComponent<Image>().sprite;
-			cook.bPos[i] = TastyExt[i].transform.localPosition;
+			cook.bItems[i] = extras[i].GetComponent<Image>().sprite;
+			cook.bPos[i] = extras[i].transform.localPosition;
 		}
 		
 		cook.tPos = Top.transform.localPosition;

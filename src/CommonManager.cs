@@ -80,39 +80,39 @@ public class CommonManager : MonoBehaviour
     #region [CreateGameObject]
     public static GameObject CreateGameObject(GameObject obj, Sprite spr, Vector3 pos, Transform parentObj, int itemID = 0, float ratio = 100, int groupID = 0)
     {
-        GameObject movingPulseTemp = Instantiate(obj, pos, Quaternion.identity);
-        movingPulseTemp.transform.SetParent(parentObj);
-        movingPulseTemp.transform.localScale = obj.GetScale();
-        ObjManager ObjManager = movingPulseTemp.GetComponent<ObjManager>();
+        GameObject newObj = Instantiate(obj, pos, Quaternion.identity);
+        newObj.transform.SetParent(parentObj);
+        newObj.transform.localScale = obj.GetScale();
+        ObjManager ObjManager = newObj.GetComponent<ObjManager>();
         ObjManager.myID = itemID;
         ObjManager.myGroup = groupID;
-        movingPulseTemp.name = itemID.ToString();
-        movingPulseTemp.SetActive(true);
-        return SetSprite(movingPulseTemp, spr, ratio);
+        newObj.name = itemID.ToString();
+        newObj.SetActive(true);
+        return SetSprite(newObj, spr, ratio);
     }
 
     public static GameObject CreateGameObject(GameObject obj, Sprite spr, Vector3 pos, Transform parentObj, float ratio = 100)
     {
-        GameObject movingPulseTemp = Instantiate(obj, pos, Quaternion.identity);
-        movingPulseTemp.transform.SetParent(parentObj);
+        GameObject newObj = Instantiate(obj, pos, Quaternion.identity);
+        newObj.transform.SetParent(parentObj);
 
         
-        movingPulseTemp.transform.localScale = obj.GetScale();
+        newObj.transform.localScale = obj.GetScale();
 
         
-        movingPulseTemp.SetActive(true);
-        return SetSprite(movingPulseTemp, spr, ratio);
+        newObj.SetActive(true);
+        return SetSprite(newObj, spr, ratio);
     }
 
     public static GameObject CreateGameObject(GameObject obj, Vector3 pos, Transform parentObj, float ratio = 100)
     {
-        GameObject movingPulseTemp = Instantiate(obj, pos, Quaternion.identity);
-        movingPulseTemp.transform.SetParent(parentObj);
-        movingPulseTemp.transform.localScale = obj.GetScale();
+        GameObject newObj = Instantiate(obj, pos, Quaternion.identity);
+        newObj.transform.SetParent(parentObj);
+        newObj.transform.localScale = obj.GetScale();
 
        
-        movingPulseTemp.SetActive(true);
-        return movingPulseTemp;
+        newObj.SetActive(true);
+        return newObj;
     }
 
     public static GameObject[] GenerateMoney(int totalValue, GameObject runTimeObj, Sprite[] moneySprs, int[] moneyVal, Transform parentObj, float spriteRatio = 100)

@@ -29,10 +29,10 @@ public class LoadCroissants : MonoBehaviour
         {
             var currentGameObject = Instantiate(_prefab);
             currentGameObject.transform.SetParent(_container, false);
-            var sr = currentGameObject.GetComponent<Topping>();
-            sr.Initialization(topping);
-            currentGameObject.transform.localPosition = sr.GetPosition();
-            _toppingList.Add(sr);
+            var newTopping = currentGameObject.GetComponent<Topping>();
+            newTopping.Initialization(topping);
+            currentGameObject.transform.localPosition = newTopping.GetPosition();
+            _toppingList.Add(newTopping);
         }
     }
 }
